@@ -61,8 +61,8 @@ public class Base : MonoBehaviour {
         // totalExp is rebuilt from the saved exp and level. It is never read from PlayerPrefs.
         totalExp = totalExp + exp;
         for (int b = level; b >= 1; b--) {
-            if (level != 1) {
-                totalExp = totalExp + 50 + (level-1)*10;
+            if (b != 1) {
+                totalExp = totalExp + 50 + (b-1)*10;
             }
         }
 	}
@@ -82,13 +82,14 @@ public class Base : MonoBehaviour {
                 expTxt.text = "XP: " + exp.ToString() + " / " + nextLvlExp.ToString();
                 levelTxt.text = "Level: " + level.ToString();
             }
-            // Only the level and the threshold are written here.
+            PlayerPrefs.SetInt("exp", exp);
             PlayerPrefs.SetInt("level", level);
             PlayerPrefs.SetInt("nextLvlExp", nextLvlExp);
             PlayerPrefs.Save();
         }
         if (Advertisement.IsReady() && isPressed) {
             logs.text = adReady;
+            isPressed = false;
         }
 	}
 
@@ -148,13 +149,15 @@ public class Base : MonoBehaviour {
                 Social.ReportScore(totalExp, leaderboardExp, (bool d) => {
                 });
                 break;
-            // A skipped ad adds to exp but not to totalExp, so nothing is sent to the leaderboard.
             case ShowResult.Skipped:
                 logs.text = adSkipStr;
                 exp++;
+                totalExp++;
+                Social.ReportScore(totalExp, leaderboardExp, (bool d) => {
+                });
                 break;
             case ShowResult.Failed:
-                // After this, Update shows adReady whenever an ad becomes ready.
+                // After this, Update shows adReady once an ad becomes ready.
                 isPressed = true;
                 logs.text = adLoad;
                 break;
