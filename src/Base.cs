@@ -62,7 +62,7 @@ public class Base : MonoBehaviour {
         totalExp = totalExp + exp;
         for (int b = level; b >= 1; b--) {
             if (b != 1) {
-                totalExp = totalExp + 50 + (b-1)*10;
+                totalExp = totalExp + 50 + (b-1)*(b-2)*5;
             }
         }
 	}
@@ -292,6 +292,7 @@ public class Base : MonoBehaviour {
         // Puts level back to 1 and the threshold back to 50 through the zero defaults in
         // LoadAllPrefs.
         LoadAllPrefs();
+        GetComponent<Camera>().backgroundColor = new Color32(229, 232, 201, 255);
         logs.text = deletedStr;
         confirmMenu.SetActive(false);
         playAdBtn.SetActive(true);

@@ -62,12 +62,12 @@ public class GameTests : IDisposable {
         PlayerPrefs.SetString("Language", "rus");
         PlayerPrefs.SetInt("colorCode", 3);
         PlayerPrefs.SetInt("exp", 3);
-        PlayerPrefs.SetInt("level", 2);
-        PlayerPrefs.SetInt("nextLvlExp", 60);
+        PlayerPrefs.SetInt("level", 3);
+        PlayerPrefs.SetInt("nextLvlExp", 80);
         var scene = Play();
-        Assert.Equal("Опыт: 3 из 60", scene.game.expTxt.text);
+        Assert.Equal("Опыт: 3 из 80", scene.game.expTxt.text);
         Assert.Equal(new Color32(232, 201, 204, 255), scene.game.GetComponent<Camera>().backgroundColor);
-        Assert.EndsWith(": 64", Printed(scene, "banner", "top"));
+        Assert.EndsWith(": 114", Printed(scene, "banner", "top"));
     }
 
     [Fact]
