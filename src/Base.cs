@@ -60,9 +60,9 @@ public class Base : MonoBehaviour {
         BannerRequest();
         // totalExp is rebuilt from the saved exp and level. It is never read from PlayerPrefs.
         totalExp = totalExp + exp;
-        for (int b = level; b >= 1; b--) {
-            if (b != 1) {
-                totalExp = totalExp + 50 + (b-1)*(b-2)*5;
+        for (int lvl = level; lvl >= 1; lvl--) {
+            if (lvl != 1) {
+                totalExp = totalExp + 50 + (lvl-1)*(lvl-2)*5;
             }
         }
 	}
