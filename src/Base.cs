@@ -108,7 +108,7 @@ public class Base : MonoBehaviour {
             logs.text = bannerTapStr;
             exp++;
             totalExp++;
-            Social.ReportScore(totalExp, leaderboardExp, (bool d) => {
+            Social.ReportScore(totalExp, leaderboardExp, (bool success) => {
             });
             if (lang == "rus") {
                 expTxt.text = "Опыт: " + exp.ToString() + " из " + nextLvlExp.ToString();
@@ -146,14 +146,14 @@ public class Base : MonoBehaviour {
                 logs.text = adWatchedStr;
                 exp = exp + 10;
                 totalExp += 10;
-                Social.ReportScore(totalExp, leaderboardExp, (bool d) => {
+                Social.ReportScore(totalExp, leaderboardExp, (bool success) => {
                 });
                 break;
             case ShowResult.Skipped:
                 logs.text = adSkipStr;
                 exp++;
                 totalExp++;
-                Social.ReportScore(totalExp, leaderboardExp, (bool d) => {
+                Social.ReportScore(totalExp, leaderboardExp, (bool success) => {
                 });
                 break;
             case ShowResult.Failed:
